@@ -1,0 +1,121 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace SWS
+{
+    public class OpponentDinausars : MonoBehaviour
+    {
+        public int currentWaypoint;
+        public int currentLap;
+        public Transform lastWaypoint;
+        public Text posText;
+        public PositionManager posMan;
+        public GameObject posmanobj;
+        public DinausarScript dinausarscript;
+        public GameObject dinausarscriptobj;
+        public float distanceforposition1;
+        public float distanceforposition2;
+        public float distanceforposition3;
+        public float distanceforposition4;
+        /// <summary>
+        /// These flags are static, so every instance shares them, and exactly one is true after any
+        /// branch runs.
+        /// </summary>
+        public static bool pos1;
+        public static bool pos2;
+        public static bool pos3;
+        public static bool pos4;
+        private static int WAYPOINT_VALUE = 100;
+        private static int LAP_VALUE = 10000;
+        private void Awake()
+        {
+        }
+
+        private void Start()
+        {
+            // The scene must contain objects tagged "You", "1", "2", "3" and "Last", and posmanobj
+            // must be assigned before Start; otherwise these lookups throw.
+            dinausarscriptobj = GameObject.FindGameObjectWithTag("You");
+            dinausarscript = dinausarscriptobj.GetComponent("DinausarScript") as DinausarScript;
+            posMan = posmanobj.GetComponent<PositionManager>();
+            lastWaypoint = GameObject.FindGameObjectWithTag("Last").transform;
+            distanceforposition1 = Vector3.Distance(GameObject.FindGameObjectWithTag("You").transform.position, lastWaypoint.transform.position);
+            distanceforposition2 = Vector3.Distance(GameObject.FindGameObjectWithTag("1").transform.position, lastWaypoint.transform.position);
+            distanceforposition3 = Vector3.Distance(GameObject.FindGameObjectWithTag("2").transform.position, lastWaypoint.transform.position);
+            distanceforposition4 = Vector3.Distance(GameObject.FindGameObjectWithTag("3").transform.position, lastWaypoint.transform.position);
+        }
+
+        /// <summary>
+        /// This resets only the waypoint and lap counters; the place flags and the display stay as
+        /// they are.
+        /// </summary>
+        public void Initialize()
+        {
+            currentWaypoint = 0;
+            currentLap = 0;
+        }
+
+        private void Update()
+        {
+            distanceforposition1 = Vector3.Distance(GameObject.FindGameObjectWithTag("You").transform.position, lastWaypoint.transform.position);
+            distanceforposition2 = Vector3.Distance(GameObject.FindGameObjectWithTag("1").transform.position, lastWaypoint.transform.position);
+            distanceforposition3 = Vector3.Distance(GameObject.FindGameObjectWithTag("2").transform.position, lastWaypoint.transform.position);
+            distanceforposition4 = Vector3.Distance(GameObject.FindGameObjectWithTag("3").transform.position, lastWaypoint.transform.position);
+            // A smaller distance to the final waypoint counts as further ahead. The first branch
+            // compares only against opponent "1": player at 40 and opponent "1" at 50 gives first
+            // place whatever the other two distances are.
+            if(distanceforposition1 < distanceforposition2)
+            {
+                pos1 = true;
+                pos2 = false;
+                pos3 = false;
+                pos4 = false;
+                dinausarscript.posText.text = "1";
+                // Orderimages needs at least four entries; index 0 to 3 is the badge for places 1
+                // to 4.
+                dinausarscript.Orderimages[0].gameObject.SetActive(true);
+                dinausarscript.Orderimages[1].gameObject.SetActive(false);
+                dinausarscript.Orderimages[2].gameObject.SetActive(false);
+                dinausarscript.Orderimages[3].gameObject.SetActive(false);
+            }
+            // The branches never overlap, but some orderings and exact ties match none of them;
+            // the text, badge and flags then keep the previous frame's values.
+            if (distanceforposition1 > distanceforposition2 && distanceforposition1 < distanceforposition3 && distanceforposition1 < distanceforposition4)
+            {
+                pos1 = false;
+                pos2 = true;
+                pos3 = false;
+                pos4 = false;
+                dinausarscript.posText.text = "2";
+                dinausarscript.Orderimages[0].gameObject.SetActive(false);
+                dinausarscript.Orderimages[1].gameObject.SetActive(true);
+                dinausarscript.Orderimages[2].gameObject.SetActive(false);
+                dinausarscript.Orderimages[3].gameObject.SetActive(false);
+            }
+            if (distanceforposition1 > distanceforposition2 && distanceforposition1 > distanceforposition3 && distanceforposition1 < distanceforposition4)
+            {
+                pos1 = false;
+                pos2 = false;
+                pos3 = true;
+                pos4 = false;
+                dinausarscript.posText.text = "3";
+                dinausarscript.Orderimages[0].gameObject.SetActive(false);
+                dinausarscript.Orderimages[1].gameObject.SetActive(false);
+                dinausarscript.Orderimages[2].gameObject.SetActive(true);
+                dinausarscript.Orderimages[3].gameObject.SetActive(false);
+            }
+            if (distanceforposition1 > distanceforposition2 && distanceforposition1 > distanceforposition3 && distanceforposition1 > distanceforposition4)
+            {
+                pos1 = false;
+                pos2 = false;
+                pos3 = false;
+                pos4 = true;
+                dinausarscript.posText.text = "4";
+                dinausarscript.Orderimages[0].gameObject.SetActive(false);
+                dinausarscript.Orderimages[1].gameObject.SetActive(false);
+                dinausarscript.Orderimages[2].gameObject.SetActive(false);
+                dinausarscript.Orderimages[3].gameObject.SetActive(true);
+            }
+        }
+    }
+}
