@@ -71,6 +71,7 @@ public class Enemy_Car : MonoBehaviour
         {
             reser = speed;
         }
+        speed = 0;
     }
     public void move_m()
     {

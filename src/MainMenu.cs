@@ -59,6 +59,7 @@ public class MainMenu : MonoBehaviour
 	
 	void playClickSound ()
 	{
+		AudioSource.PlayClipAtPoint (click, mainCamera.transform.position);
 	}
 
 	public void TurnSoundon ()

@@ -120,6 +120,10 @@ namespace SWS
 
         void OnTriggerEnter(Collider other)
         {
+            if (other.GetComponent<Checkpoint>() != null)
+            {
+                waypointsPassed++;
+            }
             if (other.gameObject.tag == "EndPoint")
             {
                 if (OpponentGameover.endpos == true)

@@ -434,8 +434,7 @@ namespace SWS
                     PositionTextgameover.text = "4";
                 }
                 timeTxtgameover.text = " " + PlayerPrefs.GetInt("Time") + " Sec";
-                // The amount shown is the literal 150, not the earning field.
-                earningTxtgameover.text = " $ " + 150;
+                earningTxtgameover.text = " $ " + earning;
                 // The unlock only happens when the highest unlocked level is finished, so
                 // replaying an earlier level does not raise it.
                 if (PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("Level"))

@@ -61,16 +61,16 @@ namespace SWS
             distanceforposition2 = Vector3.Distance(GameObject.FindGameObjectWithTag("1").transform.position, lastWaypoint.transform.position);
             distanceforposition3 = Vector3.Distance(GameObject.FindGameObjectWithTag("2").transform.position, lastWaypoint.transform.position);
             distanceforposition4 = Vector3.Distance(GameObject.FindGameObjectWithTag("3").transform.position, lastWaypoint.transform.position);
-            // A smaller distance to the final waypoint counts as further ahead. The first branch
-            // compares only against opponent "1": player at 40 and opponent "1" at 50 gives first
-            // place whatever the other two distances are.
-            if(distanceforposition1 < distanceforposition2)
+            // A smaller distance to the final waypoint counts as further ahead, so first place
+            // needs the player closer than all three opponents.
+            if(distanceforposition1 < distanceforposition2 && distanceforposition1 < distanceforposition3 && distanceforposition1 < distanceforposition4)
             {
                 pos1 = true;
                 pos2 = false;
                 pos3 = false;
                 pos4 = false;
                 dinausarscript.posText.text = "1";
+                PlayerPrefs.SetInt("PlayerPosition", 1);
                 // Orderimages needs at least four entries; index 0 to 3 is the badge for places 1
                 // to 4.
                 dinausarscript.Orderimages[0].gameObject.SetActive(true);
@@ -87,6 +87,7 @@ namespace SWS
                 pos3 = false;
                 pos4 = false;
                 dinausarscript.posText.text = "2";
+                PlayerPrefs.SetInt("PlayerPosition", 2);
                 dinausarscript.Orderimages[0].gameObject.SetActive(false);
                 dinausarscript.Orderimages[1].gameObject.SetActive(true);
                 dinausarscript.Orderimages[2].gameObject.SetActive(false);
@@ -99,6 +100,7 @@ namespace SWS
                 pos3 = true;
                 pos4 = false;
                 dinausarscript.posText.text = "3";
+                PlayerPrefs.SetInt("PlayerPosition", 3);
                 dinausarscript.Orderimages[0].gameObject.SetActive(false);
                 dinausarscript.Orderimages[1].gameObject.SetActive(false);
                 dinausarscript.Orderimages[2].gameObject.SetActive(true);
@@ -111,6 +113,7 @@ namespace SWS
                 pos3 = false;
                 pos4 = true;
                 dinausarscript.posText.text = "4";
+                PlayerPrefs.SetInt("PlayerPosition", 4);
                 dinausarscript.Orderimages[0].gameObject.SetActive(false);
                 dinausarscript.Orderimages[1].gameObject.SetActive(false);
                 dinausarscript.Orderimages[2].gameObject.SetActive(false);
