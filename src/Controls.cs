@@ -149,7 +149,9 @@ public class Controls : MonoBehaviour {
 	{
 
 
-		horse.GetComponent<Animation>().CrossFade("idle_01");
+		if (!pointerLeft && !pointerRight) {
+			horse.GetComponent<Animation> ().CrossFade ("idle_01");
+		}
 		pointerDown=false;
 	}
 

@@ -29,6 +29,9 @@ public class RaceTests : GameTest
         Assert.True(Shown("Controls"));
         Assert.True(Shown("skipBtn"));
         Assert.True(Find("Opponent3").GetComponent<splineMove>().enabled);
+
+        Run("click HUD RestartFun", "wait 2");
+        Assert.Equal(450, PlayerPrefs.GetInt("TotalEarning"));
     }
 
     [Fact]
@@ -70,16 +73,17 @@ public class RaceTests : GameTest
         Run("wait 1.5");
         Assert.False(Shown("Opponent2"));
         Assert.True(Shown("Opponent1"));
+        Run("move Truck1 0 0 99", "wait 0.02");
+        Assert.Equal("1", Text("posText"));
     }
 
-    // The place is the rank of the distance to the last checkpoint; ahead of opponent "1" alone is
-    // no first place, and the place shown before stays.
+    // The place is the rank of the distance to the last checkpoint, whichever opponents are ahead.
     [Theory]
     [InlineData(10, 3, 1)]
     [InlineData(4, 3, 2)]
     [InlineData(0, 3, 3)]
     [InlineData(-10, 3, 4)]
-    [InlineData(10, 50, 3)]
+    [InlineData(10, 50, 2)]
     public void PlaceFromDistances(int z, int opponent2Z, int place)
     {
         Race(1, "wait 0.02", "move Truck1 0 0 " + z, "move Opponent2 4 0 " + opponent2Z, "wait 0.02");
@@ -92,7 +96,7 @@ public class RaceTests : GameTest
     public void FinishingFirstCompletesTheLevel()
     {
         PlayerPrefs.SetInt("UnlockedLevel", 3);
-        Race(3, "wait 1", "move Truck1 0 0 10", "touch Truck1 EndPoint", "wait 0.1");
+        Race(3, "wait 1", "move Truck1 0 0 10", "wait 0.02", "touch Truck1 EndPoint", "wait 0.1");
         Assert.True(Shown("levelcompletedialog"));
         Assert.True(Shown("nextbuttongameover"));
         Assert.True(Shown("rateusdialog"));
@@ -101,6 +105,10 @@ public class RaceTests : GameTest
         Assert.Equal(" $ 150", Text("earningTxtgameover"));
         Assert.Equal(150, PlayerPrefs.GetInt("Earning"));
         Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevel"));
+
+        Run("wait 200");
+        Assert.False(Shown("leveltimeupdialog"));
+        Assert.Equal(150, PlayerPrefs.GetInt("Earning"));
     }
 
     // The earning tier at the boundaries of the time left: half gives 120, three tenths 90.
@@ -149,6 +157,7 @@ public class RaceTests : GameTest
         Race(1, "wait 101");
         Assert.True(Shown("leveltimeupdialog"));
         Assert.Equal(" 3", Text("gameovertimeuppos"));
+        Assert.Single(Engine.Printed, "analytics: screen TimeUp = 1");
         Assert.Equal(0, PlayerPrefs.GetInt("Earning"));
         Assert.Equal(0, PlayerPrefs.GetInt("Time"));
     }

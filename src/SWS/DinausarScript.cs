@@ -68,7 +68,7 @@ namespace SWS
             AttackRange2 = Vector3.Distance(gameObject.transform.position, OpponentsAttackedObj[2].transform.position);
             // Only one branch of this else-if chain runs per frame, so index 0 wins when several
             // opponents are within 3 units.
-            if (AttackRange < 3.0f)
+            if (AttackRange < 3.0f && OpponentsAttackedObj[0].activeSelf)
             {
                 hudscript.AttackButton.SetActive(true);
 
@@ -85,7 +85,7 @@ namespace SWS
                     Controls.pointerAttack = false;
                 }
             }
-            else if (AttackRange1 < 3.0f)
+            else if (AttackRange1 < 3.0f && OpponentsAttackedObj[1].activeSelf)
             {
                 hudscript.AttackButton.SetActive(true);
                 if (Controls.pointerAttack)
@@ -99,7 +99,7 @@ namespace SWS
 
 
             }
-            else if (AttackRange2 < 3.0f)
+            else if (AttackRange2 < 3.0f && OpponentsAttackedObj[2].activeSelf)
             {
                 hudscript.AttackButton.SetActive(true);
                 if (Controls.pointerAttack)

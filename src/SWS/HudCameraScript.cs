@@ -86,10 +86,11 @@ namespace SWS
             StartCoroutine(countingtext());
 
             // The Earning stored by the previous race is added to TotalEarning here. Example:
-            // TotalEarning 300 and Earning 150 give 450. Earning is only overwritten when this
-            // race ends.
+            // TotalEarning 300 and Earning 150 give 450. Earning is then cleared, so a restart
+            // does not add it again.
             totalEarninggameover = PlayerPrefs.GetInt("TotalEarning") + PlayerPrefs.GetInt("Earning");
             PlayerPrefs.SetInt("TotalEarning", totalEarninggameover);
+            PlayerPrefs.SetInt("Earning", 0);
 
             if (PlayerPrefs.GetInt("Level") == 1)
             {
@@ -191,9 +192,10 @@ namespace SWS
                 }
                 PlayerPrefs.SetString("GameOver", "LevelComplete");
                 GameOverFunctionController();
+                gameOver = true;
             }
 
-            if (timeBarValue <= 0)
+            if (timeBarValue <= 0 && !gameOver)
             {
                 gameOver = true;
                 PlayerPrefs.SetInt("Earning", 0);
@@ -202,8 +204,8 @@ namespace SWS
                 GameOverFunctionController();
             }
 
-            // Once gameOver is set, every frame stores Crash with zero earning and time.
-            if (gameOver)
+            // Once a race is lost, every frame stores Crash with zero earning and time.
+            if (gameOver && !endPosition)
             {
                 gameOver = true;
                 PlayerPrefs.SetString("GameOver", "Crash");
@@ -346,8 +348,8 @@ namespace SWS
         }
 
         /// <summary>
-        /// This unlocks one more level. isPause stays true, so the race clock stays stopped behind
-        /// the skip dialog.
+        /// This unlocks the next level when this one is the highest unlocked. isPause stays true,
+        /// so the race clock stays stopped behind the skip dialog.
         /// </summary>
         public void skipLevelyesButton()
         {
@@ -355,7 +357,10 @@ namespace SWS
             UnityAdsHelper.ShowAd();
             skipleveldialoggameover.SetActive(true);
             skiptextgameover.text = "You Have Skipped Level No " + PlayerPrefs.GetInt("Level");
-            PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+            if (PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("Level"))
+            {
+                PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+            }
         }
 
         public void skipLevelNoButton()
@@ -482,7 +487,7 @@ namespace SWS
 
         public void rateusdialognonewbuttonfn()
         {
-            rateusdialog.gameObject.SetActive(false);
+            rateusdialognew.SetActive(false);
             rateusdialog.SetActive(false);
         }
 

@@ -58,12 +58,13 @@ namespace SWS
         private void Update()
         {
             distanceforposition1 = Vector3.Distance(GameObject.FindGameObjectWithTag("You").transform.position, lastWaypoint.transform.position);
-            distanceforposition2 = Vector3.Distance(GameObject.FindGameObjectWithTag("1").transform.position, lastWaypoint.transform.position);
-            distanceforposition3 = Vector3.Distance(GameObject.FindGameObjectWithTag("2").transform.position, lastWaypoint.transform.position);
-            distanceforposition4 = Vector3.Distance(GameObject.FindGameObjectWithTag("3").transform.position, lastWaypoint.transform.position);
-            // A smaller distance to the final waypoint counts as further ahead, so first place
-            // needs the player closer than all three opponents.
-            if(distanceforposition1 < distanceforposition2 && distanceforposition1 < distanceforposition3 && distanceforposition1 < distanceforposition4)
+            distanceforposition2 = Vector3.Distance(dinausarscript.OpponentsAttackedObj[0].transform.position, lastWaypoint.transform.position);
+            distanceforposition3 = Vector3.Distance(dinausarscript.OpponentsAttackedObj[1].transform.position, lastWaypoint.transform.position);
+            distanceforposition4 = Vector3.Distance(dinausarscript.OpponentsAttackedObj[2].transform.position, lastWaypoint.transform.position);
+            // A smaller distance to the final waypoint counts as further ahead; the place is one
+            // more than the number of opponents ahead, and a tie goes to the player.
+            int ahead = (distanceforposition2 < distanceforposition1 ? 1 : 0) + (distanceforposition3 < distanceforposition1 ? 1 : 0) + (distanceforposition4 < distanceforposition1 ? 1 : 0);
+            if(ahead == 0)
             {
                 pos1 = true;
                 pos2 = false;
@@ -78,9 +79,7 @@ namespace SWS
                 dinausarscript.Orderimages[2].gameObject.SetActive(false);
                 dinausarscript.Orderimages[3].gameObject.SetActive(false);
             }
-            // The branches never overlap, but some orderings and exact ties match none of them;
-            // the text, badge and flags then keep the previous frame's values.
-            if (distanceforposition1 > distanceforposition2 && distanceforposition1 < distanceforposition3 && distanceforposition1 < distanceforposition4)
+            if (ahead == 1)
             {
                 pos1 = false;
                 pos2 = true;
@@ -93,7 +92,7 @@ namespace SWS
                 dinausarscript.Orderimages[2].gameObject.SetActive(false);
                 dinausarscript.Orderimages[3].gameObject.SetActive(false);
             }
-            if (distanceforposition1 > distanceforposition2 && distanceforposition1 > distanceforposition3 && distanceforposition1 < distanceforposition4)
+            if (ahead == 2)
             {
                 pos1 = false;
                 pos2 = false;
@@ -106,7 +105,7 @@ namespace SWS
                 dinausarscript.Orderimages[2].gameObject.SetActive(true);
                 dinausarscript.Orderimages[3].gameObject.SetActive(false);
             }
-            if (distanceforposition1 > distanceforposition2 && distanceforposition1 > distanceforposition3 && distanceforposition1 > distanceforposition4)
+            if (ahead == 3)
             {
                 pos1 = false;
                 pos2 = false;
