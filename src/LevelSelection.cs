@@ -102,7 +102,7 @@ public class LevelSelection : MonoBehaviour
 	void setLevelDefault(){
 		PlayerPrefs.SetInt("Level", 1);
 		for (int i = 0; i < levelButton.Length; i++) {
-			levelButton [i].transform.localScale = new Vector3 ((float)1 * 1, (float)1 * 1, (float)1 *1);
+			levelButton [i].transform.localScale = new Vector3 (1, 1, 1);
 		}
 	}
 	

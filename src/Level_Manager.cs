@@ -68,7 +68,7 @@ public class Level_Manager : MonoBehaviour {
         // The stored level number is incremented before loading, so from "Level" 3 the scene
         // "Level4" loads and 4 is saved.
         PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);
-        Application.LoadLevel(("Level" + (PlayerPrefs.GetInt("Level")).ToString()));
+        Application.LoadLevel("Level" + PlayerPrefs.GetInt("Level"));
 
     }
 

@@ -13,7 +13,7 @@ public class Multires : MonoBehaviour {
 
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 
-		render = gameObject.GetComponent<SpriteRenderer>().GetComponent<Renderer>() as SpriteRenderer;
+		render = GetComponent<SpriteRenderer>();
 
 		Vector3 ds = Camera.main.WorldToScreenPoint(render.transform.localScale);
 

@@ -5,7 +5,7 @@ public class ReverseNormals : MonoBehaviour
 {
 	void Start()
 	{	
-		MeshFilter filter = GetComponent(typeof(MeshFilter)) as MeshFilter;
+		MeshFilter filter = GetComponent<MeshFilter>();
 		if (filter != null)
 		{
 			// Reading filter.mesh gives this renderer its own mesh instance, so the shared asset

@@ -38,8 +38,8 @@ namespace SWS
             currentWaypointint = 0;
             currentLap = 0;
             currentWaypoint = GameObject.FindGameObjectWithTag("Last").GetComponent<Checkpoint>();
-            hudscript = (HudCameraScript)hudobj.GetComponent("HudCameraScript");
-            posMan = (PositionManager)hudobj.GetComponent("PositionManager");
+            hudscript = hudobj.GetComponent<HudCameraScript>();
+            posMan = hudobj.GetComponent<PositionManager>();
             lastWaypoint = GameObject.FindGameObjectWithTag("Current").transform;
             // The array needs at least three slots, and each tag must match an object in the
             // scene, or Update fails.

@@ -143,7 +143,7 @@ namespace SWS
             }
             // Only the current level's parking point stays active.
             parkingPoints[level - 1].SetActive(true);
-            dinasarscript = (DinausarScript) Truck.GetComponent("DinausarScript");
+            dinasarscript = Truck.GetComponent<DinausarScript>();
         }
 
         void Update()

@@ -36,7 +36,7 @@ namespace SWS
             // The scene must contain objects tagged "You", "1", "2", "3" and "Last", and posmanobj
             // must be assigned before Start; otherwise these lookups throw.
             dinausarscriptobj = GameObject.FindGameObjectWithTag("You");
-            dinausarscript = dinausarscriptobj.GetComponent("DinausarScript") as DinausarScript;
+            dinausarscript = dinausarscriptobj.GetComponent<DinausarScript>();
             posMan = posmanobj.GetComponent<PositionManager>();
             lastWaypoint = GameObject.FindGameObjectWithTag("Last").transform;
             distanceforposition1 = Vector3.Distance(GameObject.FindGameObjectWithTag("You").transform.position, lastWaypoint.transform.position);
