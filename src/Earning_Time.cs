@@ -23,8 +23,8 @@ public class Earning_Time : MonoBehaviour {
 		}
 
 		// PlayerPrefs returns 0 for missing keys, so a fresh install shows 0.
-		int dum = PlayerPrefs.GetInt ("earn");
-		earn.text = dum.ToString ();
+		int earning = PlayerPrefs.GetInt ("earn");
+		earn.text = earning.ToString ();
 
 
 		int waqt = PlayerPrefs.GetInt ("waqt");

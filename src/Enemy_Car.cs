@@ -6,22 +6,22 @@ public class Enemy_Car : MonoBehaviour
     public Transform waypoints;
 
     /// <summary>
-    /// i is static, so every Enemy_Car shares one waypoint index. Each Start resets it and each
+    /// waypointIndex is static, so every Enemy_Car shares it. Each Start resets it and each
     /// trigger advances it.
     /// </summary>
-    public static int i;
+    public static int waypointIndex;
     public GameObject flames;
     private float rotation_speed = 1500;
     public float wheel_rotation_speed;
     public Transform[] wheels;
     bool flag;
-    float reser;
+    float savedSpeed;
 
     // Use this for initialization
     void Start()
     {
         print("waypoints childs count " + waypoints.childCount);
-        i = 0;
+        waypointIndex = 0;
     }
 
     // Update is called once per frame
@@ -30,11 +30,11 @@ public class Enemy_Car : MonoBehaviour
 
         transform.Translate(Vector3.forward * Time.deltaTime * speed);
 
-        if (i < waypoints.childCount)
+        if (waypointIndex < waypoints.childCount)
         {
             float step = 2f * Time.deltaTime;
-            Vector3 dir = (waypoints.GetChild(i).position - transform.position);
-            // The car turns at most 2 radians per second toward waypoint i while it keeps moving
+            Vector3 dir = (waypoints.GetChild(waypointIndex).position - transform.position);
+            // The car turns at most 2 radians per second toward that waypoint while it keeps moving
             // forward.
             Vector3 newDir = Vector3.RotateTowards(transform.forward, dir, step, 100);
 
@@ -51,10 +51,10 @@ public class Enemy_Car : MonoBehaviour
     {
         if (col.gameObject.tag == "waypoints")
         {
-            i++;
-            print(i);
+            waypointIndex++;
+            print(waypointIndex);
             // Past the last waypoint, steering stops and the car halts.
-            if (waypoints.childCount == i)
+            if (waypoints.childCount == waypointIndex)
             {
                 speed = 0;
 
@@ -69,12 +69,12 @@ public class Enemy_Car : MonoBehaviour
         // earlier value for move_m.
         if (speed > 0)
         {
-            reser = speed;
+            savedSpeed = speed;
         }
         speed = 0;
     }
     public void move_m()
     {
-        speed = reser;
+        speed = savedSpeed;
     }
 }

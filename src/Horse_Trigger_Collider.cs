@@ -20,7 +20,7 @@ public class Horse_Trigger_Collider : MonoBehaviour
 
     int score;
     AudioSource source;
-    bool cond;
+    bool waiting;
     void Awake()
     {
 
@@ -75,11 +75,11 @@ public class Horse_Trigger_Collider : MonoBehaviour
 
             }
 
-            // cond keeps at most one wait coroutine running. It clears one second after the hit
+            // waiting keeps at most one wait coroutine running. It clears one second after the hit
             // that set it.
-            if (!cond)
+            if (!waiting)
             {
-                cond = true;
+                waiting = true;
 
                 StartCoroutine("wait");
             }
@@ -103,9 +103,9 @@ public class Horse_Trigger_Collider : MonoBehaviour
 
             }
 
-            if (!cond)
+            if (!waiting)
             {
-                cond = true;
+                waiting = true;
 
                 StartCoroutine("wait");
             }
@@ -126,7 +126,7 @@ public class Horse_Trigger_Collider : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(1f);
-        cond = false;
+        waiting = false;
 
     }
     IEnumerator animation()
