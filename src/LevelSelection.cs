@@ -94,8 +94,7 @@ public class LevelSelection : MonoBehaviour
 	{
 		// Buttons up to the unlocked count are tinted white; the rest keep their inspector colour.
 		for (int i = 0; i < num && i < levelButton.Length; i++) {
-			Color32 c = new Color32 (255, 255, 255, 255);
-			levelButton [i].transform.GetComponent <Image> ().color = c;
+			levelButton [i].transform.GetComponent <Image> ().color = new Color32 (255, 255, 255, 255);
 		}
 	}
 

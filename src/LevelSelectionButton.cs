@@ -16,8 +16,7 @@ public class LevelSelectionButton : MonoBehaviour {
     {
         // The GameObject's name is passed as the scene name, so each button must be named exactly
         // after its level scene.
-        string LevelName = this.gameObject.name;
-        levelSelectionObj.LoadLevel(LevelName);
+        levelSelectionObj.LoadLevel(gameObject.name);
        
 
     }

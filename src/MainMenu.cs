@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Application = UnityEngine.Application;
 
 public class MainMenu : MonoBehaviour
 {

@@ -4,7 +4,7 @@ using Xunit;
 
 public class JsonTests
 {
-    // Job 29: JSON.Parse reads text into nodes whose leaves are JSONData.
+    // JSON.Parse reads text into nodes whose leaves are JSONData.
     [Fact]
     public void ParseReadsObjectsArraysAndLeaves()
     {
